@@ -10,7 +10,7 @@ namespace HS_HASH_Test
     /// </summary>
     public partial class MainWindow : Window
     {
-        private readonly HASH Hash1 = new HASH();
+        private readonly HASH hasher = new HASH();
         private byte[] encrypted;
 
         public MainWindow()
@@ -20,13 +20,13 @@ namespace HS_HASH_Test
 
         private void Button_Click(object sender, RoutedEventArgs e)
         {
-            var Salt = Hash1.Get_SHA512_Hash(tbStringToHash.Text);
+            var Salt = hasher.Get_SHA512_Hash(tbStringToHash.Text);
             tbHash.Text = Salt;
         }
 
         private void Button_Click_1(object sender, RoutedEventArgs e)
         {
-            if (Hash1.Verify_SHA512_Hash(tbStringToHash.Text, tbHash.Text))
+            if (hasher.Verify_SHA512_Hash(tbStringToHash.Text, tbHash.Text))
                 MessageBox.Show("Good Password");
             else
                 MessageBox.Show("Bad Password");
@@ -38,43 +38,43 @@ namespace HS_HASH_Test
 
         private void cbSalt_Click(object sender, RoutedEventArgs e)
         {
-            if (cbSalt.IsChecked == true) Hash1.RemoveSalt = true;
-            else Hash1.RemoveSalt = false;
+            if (cbSalt.IsChecked == true) hasher.RemoveSalt = true;
+            else hasher.RemoveSalt = false;
         }
 
         private void btnKeyGen_Click(object sender, RoutedEventArgs e)
         {
-            tbHash.Text = Hash1.GenerateRandomCryptographicKey(10);
+            tbHash.Text = hasher.GenerateRandomCryptographicKey(10);
         }
 
         private void btnhex_Click(object sender, RoutedEventArgs e)
         {
-            tbHash.Text = Hash1.EncodeHexString(tbStringToHash.Text);
+            tbHash.Text = hasher.EncodeHexString(tbStringToHash.Text);
         }
 
         private void btnDecodeHex_Click(object sender, RoutedEventArgs e)
         {
-            tbHash.Text = Hash1.DecodeHexString(tbHash.Text);
+            tbHash.Text = hasher.DecodeHexString(tbHash.Text);
         }
 
         private void btnStringToBinary_Click(object sender, RoutedEventArgs e)
         {
-            tbHash.Text = Hash1.StringToBinary(tbStringToHash.Text);
+            tbHash.Text = hasher.StringToBinary(tbStringToHash.Text);
         }
 
         private void btnBinaryToString_Click(object sender, RoutedEventArgs e)
         {
-            tbHash.Text = Hash1.BinaryToString(tbHash.Text);
+            tbHash.Text = hasher.BinaryToString(tbHash.Text);
         }
 
         private void Button_Click_2(object sender, RoutedEventArgs e)
         {
-            tbHash.Text = Hash1.GeneratorSoftwareKey(tbStringToHash.Text);
+            tbHash.Text = hasher.GeneratorSoftwareKey(tbStringToHash.Text);
         }
 
         private void Button_Click_3(object sender, RoutedEventArgs e)
         {
-            if (Hash1.VerifySoftwareKey(tbStringToHash.Text, tbHash.Text))
+            if (hasher.VerifySoftwareKey(tbStringToHash.Text, tbHash.Text))
                 MessageBox.Show("Good Software Key");
             else
                 MessageBox.Show("Bad Software Key");
@@ -84,10 +84,10 @@ namespace HS_HASH_Test
         {
             using (var myAes = new AesCryptoServiceProvider())
             {
-                encrypted = Hash1.EncryptStringToBytes_Aes(tbStringToHash.Text, myAes.Key, myAes.IV);
+                encrypted = hasher.EncryptStringToBytes_Aes(tbStringToHash.Text, myAes.Key, myAes.IV);
                 tbHash.Text = "Encrypted: " + Encoding.UTF8.GetString(encrypted);
 
-                var roundtrip = Hash1.DecryptStringFromBytes_Aes(encrypted, myAes.Key, myAes.IV);
+                var roundtrip = hasher.DecryptStringFromBytes_Aes(encrypted, myAes.Key, myAes.IV);
                 tbHash.Text += "\rRoundtrip: " + roundtrip;
             }
         }
@@ -97,11 +97,11 @@ namespace HS_HASH_Test
             using (var myRijndael = new AesCryptoServiceProvider())
             {
                 encrypted =
-                    Hash1.RijndaelEncryptStringToBytes(tbStringToHash.Text, myRijndael.Key, myRijndael.IV);
+                    hasher.RijndaelEncryptStringToBytes(tbStringToHash.Text, myRijndael.Key, myRijndael.IV);
                 tbHash.Text = "Encrypted: " + Encoding.UTF8.GetString(encrypted);
 
                 var roundtrip =
-                    Hash1.RijndaelDecryptStringFromBytes(encrypted, myRijndael.Key, myRijndael.IV);
+                    hasher.RijndaelDecryptStringFromBytes(encrypted, myRijndael.Key, myRijndael.IV);
                 tbHash.Text += "\rRoundtrip: " + roundtrip;
             }
         }
