@@ -20,8 +20,7 @@ namespace HS_HASH_Test
 
         private void Button_Click(object sender, RoutedEventArgs e)
         {
-            var Salt = hasher.Get_SHA512_Hash(tbStringToHash.Text);
-            tbHash.Text = Salt;
+            tbHash.Text = hasher.Get_SHA512_Hash(tbStringToHash.Text);
         }
 
         private void Button_Click_1(object sender, RoutedEventArgs e)
